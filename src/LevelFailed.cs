@@ -18,6 +18,7 @@ public class LevelFailed : MonoBehaviour {
 	}
 
 	void VideoWatched(){
+		_rewardedVideo.RewardedVideoCompleted -= VideoWatched;
 		// The timer gets two minutes before CountDown restarts it.
 		_time.Minutes=2;
 		_time.CountDown();

@@ -32,6 +32,10 @@ public class ScorCount : MonoBehaviour
         {
             flag = true;
         }
+        else if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow))
+        {
+            flag = false;
+        }
         ScoreCount();
     }
 
@@ -89,7 +93,7 @@ public class ScorCount : MonoBehaviour
             obj.SetActive(true); // active cloned move score object
             // false keeps the clone's local layout relative to the canvas.
             obj.transform.SetParent(canvas.transform, false); // set parent to canvas
-            obj.transform.GetChild(0).GetComponent<Text>().text = "+" + Midtext.text; // get specific score and display 
+            obj.transform.GetChild(0).GetComponent<Text>().text = Midtext.text; // get specific score and display 
             flagCheck=false; // set flag check to false so that we can enter check again 
             StartCoroutine(updateScore()); // update score coroutine call
         }
