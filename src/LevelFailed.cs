@@ -21,6 +21,7 @@ public class LevelFailed : MonoBehaviour {
 		_rewardedVideo.RewardedVideoCompleted -= VideoWatched;
 		// The timer gets two minutes before CountDown restarts it.
 		_time.Minutes=2;
+		_time.StopAllCoroutines();
 		_time.CountDown();
 		_controller.ResumeGame ();
 		_controller.gameisover = false;
