@@ -18,7 +18,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job1StartsWithTheChosenVehicle()
+    public void StartsWithTheChosenVehicle()
     {
         Assert.False(level.Vehicles[0].activeSelf);
         Assert.True(level.Vehicles[1].activeSelf);
@@ -27,20 +27,20 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job2CountdownTakesOneSecondASecond()
+    public void CountdownTakesOneSecondASecond()
     {
         Assert.StartsWith("time 1:04 |", level.Do("wait 1"));
     }
 
     [Fact]
-    public void Job3TimeStoneAddsTenSeconds()
+    public void TimeStoneAddsTenSeconds()
     {
         Assert.StartsWith("time 1:15 | score 0 | bonus 0 | coins 0 | time popup +10 |", level.Do("touch stone 0"));
         Assert.False(level.Stones[0].activeSelf);
     }
 
     [Fact]
-    public void Job4CoinAddsTwentyFiveAndReturns()
+    public void CoinAddsTwentyFiveAndReturns()
     {
         Assert.Contains("coins 25 | coin popup +25 |", level.Do("touch coin 0"));
         Assert.Equal(25, GameManager.Instance.Coins);
@@ -51,7 +51,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job5FlaggedCoinHidesForFourSeconds()
+    public void FlaggedCoinHidesForFourSeconds()
     {
         CoinRespon coin = level.Coins[1].GetComponent<CoinRespon>();
         coin.CoinPicked = true;
@@ -62,7 +62,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job6DriftBonusFliesUpAndIsBanked()
+    public void DriftBonusFliesUpAndIsBanked()
     {
         level.Do("press race");
         Assert.Contains("bonus +1 |", level.Do("press left"));
@@ -72,7 +72,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job7BombWrecksTheVehicle()
+    public void BombWrecksTheVehicle()
     {
         Assert.Contains("WASTED", level.Do("touch bomb"));
         GameObject explosion = level.Bomb.transform.GetChild(0).gameObject;
@@ -86,7 +86,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job8PanelShowsTotalsAndTheVideoContinues()
+    public void PanelShowsTotalsAndTheVideoContinues()
     {
         PlayerPrefs.SetInt("HighScore", 50);
         GameManager.Instance.Score = 30;
