@@ -72,7 +72,7 @@ public class ScorCount : MonoBehaviour
             MoveScore.SetActive(false); //disable move score
             // Midtext must hold an integer; int.Parse accepts the leading plus, so "+12" reads
             // back as 12.
-            Midtext.text = "+" + ((int.Parse(Midtext.text.ToString())) + 1).ToString(); //mid score
+            Midtext.text = "+" + (int.Parse(Midtext.text) + 1).ToString(); //mid score
             flagCheck = true; // check flags inside update
         }
         else
@@ -89,7 +89,7 @@ public class ScorCount : MonoBehaviour
         {
             midtextObj.SetActive(false); // disable mid score objecy
             MoveScore.SetActive(true); // enable moving score object 
-            obj = (GameObject)Instantiate(MoveScore, MoveScore.transform.position, Quaternion.identity); //clone score object
+            obj = Instantiate(MoveScore, MoveScore.transform.position, Quaternion.identity); //clone score object
             obj.SetActive(true); // active cloned move score object
             // false keeps the clone's local layout relative to the canvas.
             obj.transform.SetParent(canvas.transform, false); // set parent to canvas
@@ -105,10 +105,10 @@ public class ScorCount : MonoBehaviour
         // After one second the pending bonus is added to both totals and reset; with Midtext "+12"
         // and ScoreText "30" the total shows "42".
         yield return new WaitForSeconds(1);
-        temp = int.Parse(Midtext.text.ToString());// string to int
-        ScoreText.text = (int.Parse(ScoreText.text.ToString()) + temp).ToString(); // string to int res
+        temp = int.Parse(Midtext.text);// string to int
+        ScoreText.text = (int.Parse(ScoreText.text) + temp).ToString(); // string to int res
         Singleton<Z.GameManager>.Instance.Score+=temp;
-        Midtext.text = "0".ToString();  
+        Midtext.text = "0";  
         
     }
     

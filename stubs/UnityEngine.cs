@@ -83,12 +83,12 @@ namespace UnityEngine
         public string name { get; set; }
 
         // Copies a GameObject with its components' field values and its children.
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = ((GameObject)original).Clone(null);
+            GameObject copy = (original as GameObject).Clone(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return copy as T;
         }
 
         public static void Destroy(Object obj)
