@@ -13,16 +13,16 @@ public class ScorCount : MonoBehaviour
     /// <summary>
     /// Static, so every ScorCount shares the steering state.
     /// </summary>
-    static bool flag;
-    bool flagCheck;
-    int temp;
+    static bool steering;
+    bool bonusPending;
+    int bonus;
     GameObject obj;
-    bool flag2;
+    bool racing;
 
     void Start()
     {
-        flag = false;
-        flagCheck = false;
+        steering = false;
+        bonusPending = false;
     }
 
     // Update is called once per frame
@@ -30,11 +30,11 @@ public class ScorCount : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow))
         {
-            flag = true;
+            steering = true;
         }
         else if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow))
         {
-            flag = false;
+            steering = false;
         }
         ScoreCount();
     }
@@ -42,50 +42,50 @@ public class ScorCount : MonoBehaviour
     // Can be used as Onpress function on UI button
     public void OnKeyPressed()
     {
-        flag = true;
+        steering = true;
     }
 
     // Can be used as Onrelease function on Ui button
     public void OnKeyRelease()
     {
-        flag = false;
+        steering = false;
     }
 
     //onrace press and release
     public void OnRacePressed()
     {
-        flag2 = true;
+        racing = true;
     }
 
     public void OnRaceReleased()
     {
-        flag2 = false;
+        racing = false;
     }
 
     // show score object at the centre of the screen
     public void ScoreCount()
     {
         // Both steering and race must be held; one point is added per frame.
-        if(flag && flag2) // arrow press two things
+        if(steering && racing) // arrow press two things
         {
             midtextObj.SetActive(true); // if earlier fly away score then active start from zero
             MoveScore.SetActive(false); //disable move score
             // Midtext must hold an integer; int.Parse accepts the leading plus, so "+12" reads
             // back as 12.
             Midtext.text = "+" + (int.Parse(Midtext.text) + 1).ToString(); //mid score
-            flagCheck = true; // check flags inside update
+            bonusPending = true; // bank it once steering stops
         }
         else
         {
-            updateMainTimeCheck();
+            flyScoreUp();
         }
     }
 
     // function score moving up
-    void updateMainTimeCheck()
+    void flyScoreUp()
     {
-        // flagCheck makes this run once per build-up, and only after steering is released.
-        if (flag==false && flagCheck==true)
+        // bonusPending makes this run once per build-up, and only after steering is released.
+        if (steering==false && bonusPending==true)
         {
             midtextObj.SetActive(false); // disable mid score objecy
             MoveScore.SetActive(true); // enable moving score object 
@@ -94,7 +94,7 @@ public class ScorCount : MonoBehaviour
             // false keeps the clone's local layout relative to the canvas.
             obj.transform.SetParent(canvas.transform, false); // set parent to canvas
             obj.transform.GetChild(0).GetComponent<Text>().text = Midtext.text; // get specific score and display 
-            flagCheck=false; // set flag check to false so that we can enter check again 
+            bonusPending=false; // so the next build-up can fly up again
             StartCoroutine(updateScore()); // update score coroutine call
         }
     }
@@ -105,9 +105,9 @@ public class ScorCount : MonoBehaviour
         // After one second the pending bonus is added to both totals and reset; with Midtext "+12"
         // and ScoreText "30" the total shows "42".
         yield return new WaitForSeconds(1);
-        temp = int.Parse(Midtext.text);// string to int
-        ScoreText.text = (int.Parse(ScoreText.text) + temp).ToString(); // string to int res
-        Singleton<Z.GameManager>.Instance.Score+=temp;
+        bonus = int.Parse(Midtext.text);// string to int
+        ScoreText.text = (int.Parse(ScoreText.text) + bonus).ToString(); // string to int res
+        Singleton<Z.GameManager>.Instance.Score+=bonus;
         Midtext.text = "0";  
         
     }
