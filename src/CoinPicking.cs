@@ -7,7 +7,7 @@ public class CoinPicking : MonoBehaviour {
 
     public GameObject CoinPickImage;
 
-    private Image CoinText;
+    private Image CoinImage;
 
     private BoxCollider boxCol;
 
@@ -19,7 +19,7 @@ public class CoinPicking : MonoBehaviour {
     private int count;
 
     void Start () {
-        CoinText = CoinPickImage.GetComponent<Image>();
+        CoinImage = CoinPickImage.GetComponent<Image>();
         CointTextMain.text = Singleton<GameManager>.Instance.Coins.ToString();
     }
     
@@ -47,8 +47,8 @@ public class CoinPicking : MonoBehaviour {
 
             Singleton<GameManager>.Instance.Coins += 25;
             CointTextMain.text = Singleton<GameManager>.Instance.Coins.ToString();
-            coinCount.text = "+" + 25.ToString();
-            CoinText.enabled = true;
+            coinCount.text = "+25";
+            CoinImage.enabled = true;
         }
     }
 
