@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-// Parent class, holds main logic for timer
+// Holds the main logic for the timer
 public class TimeCounter : MonoBehaviour
 {
     public Text TimerText;
